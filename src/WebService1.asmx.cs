@@ -35,7 +35,7 @@ namespace WebApplication24
         [WebMethod]
         public DataTable getalldata(String username)
         {
-            DataTable userTable = new DataTable();
+            DataTable userTable = new DataTable("AttendanceTbl");
             String connetionString = "Data Source=.;Initial Catalog=Annikdb;Integrated Security=True";
             SqlConnection cnn = new SqlConnection(connetionString);
             SqlDataAdapter adapter = new SqlDataAdapter("select * from AttendanceTbl where Username = @Username", cnn);
@@ -50,7 +50,7 @@ namespace WebApplication24
         [WebMethod]
         public DataTable getallreqofEmployee(String username)
         {
-            DataTable userTable = new DataTable();
+            DataTable userTable = new DataTable("AttendanceTbl");
             String connetionString = "Data Source=.;Initial Catalog=Annikdb;Integrated Security=True";
             SqlConnection cnn = new SqlConnection(connetionString);
             SqlDataAdapter adapter = new SqlDataAdapter("select * from AttendanceTbl where Username = @Username", cnn);
@@ -101,7 +101,7 @@ namespace WebApplication24
 
         public DataTable GetAllEmployeereq(String username)
         {
-            DataTable userTable = new DataTable();
+            DataTable userTable = new DataTable("AttendanceTbl");
             String connetionString = "Data Source=.;Initial Catalog=Annikdb;Integrated Security=True";
             SqlConnection cnn = new SqlConnection(connetionString);
             SqlDataAdapter adapter = new SqlDataAdapter("select * from AttendanceTbl where Username = @Username", cnn);
