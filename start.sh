@@ -30,6 +30,6 @@ fastcgi-mono-server4 /applications=/:"$src" /socket=tcp:127.0.0.1:9000 &
 fastcgi=$!
 nginx -c "$run/nginx.conf" &
 web=$!
-trap 'kill $fastcgi $web; rm -rf "$run"' EXIT
+trap 'kill $fastcgi $web; wait; rm -rf "$run"' EXIT
 trap exit INT TERM
 wait

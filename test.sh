@@ -20,9 +20,10 @@ text() # the values of one element in a method's answer
 {
     echo $(curl -s "$u/$1" | sed -n "s/.*<$2[^>]*>\(.*\)<\/$2>.*/\1/p")
 }
+db=src/App_Data/Annikdb.db
 sql()
 {
-    echo $(sqlite3 src/App_Data/Annikdb.db "$1")
+    echo $(sqlite3 $db "$1")
 }
 rows="select Username, Date, Attendance, statuss, Findreq, ReqType from AttendanceTbl where Username in ('ta', 'tb') order by Username, Date"
 clean="delete from AttendanceTbl where Username in ('ta', 'tb')"
@@ -30,7 +31,7 @@ clean="delete from AttendanceTbl where Username in ('ta', 'tb')"
 check HelloWorld "Hello World" "$(text HelloWorld string)"
 check getname alex "$(text getname string)"
 
-sql "$clean; insert into AttendanceTbl values ('ta', '1900-01-01', 'absent', 'Pending', '', ''), ('ta', '1900-01-02', 'absent', 'Pending', '', ''), ('tb', '1900-01-01', 'absent', 'Pending', '', '')"
+sqlite3 $db "$clean; insert into AttendanceTbl values ('ta', '1900-01-01', 'absent', 'Pending', '', ''), ('ta', '1900-01-02', 'absent', 'Pending', '', ''), ('tb', '1900-01-01', 'absent', 'Pending', '', '')"
 before=$(sql "$rows")
 curl -s -d "s=Reject&date=1900-01-01" $u/givestatusbymager > /dev/null
 check "givestatusbymager other than Approve" "$before" "$(sql "$rows")"
@@ -43,9 +44,9 @@ do
     check "$m of a user" "1900-01-01 1900-01-02" "$(text "$m?username=ta" Date)"
     check "$m of no user" "" "$(text "$m?username=" Date)"
 done
-sql "$clean"
+sqlite3 $db "$clean"
 
-kill $start
+kill $start 2> /dev/null
 wait $start 2> /dev/null
 rm -f "$log"
 echo "$pass passed, $fail failed"
