@@ -76,8 +76,14 @@ namespace WebApplication24
                 cmd.Parameters.AddWithValue("@Attendance", Attendance.ToString());
                 cmd.Parameters.AddWithValue("@Date", date.ToString());
                 cnn.Open();
-                cmd.ExecuteNonQuery();
-                cnn.Close();
+                try
+                {
+                    cmd.ExecuteNonQuery();
+                }
+                finally
+                {
+                    cnn.Close();
+                }
             }
         }
 
@@ -93,8 +99,14 @@ namespace WebApplication24
                 cmd.Parameters.AddWithValue("@ReqType", reqtype.ToString());
                 cmd.Parameters.AddWithValue("@Date", date.ToString());
                 cnn.Open();
-                cmd.ExecuteNonQuery();
-                cnn.Close();
+                try
+                {
+                    cmd.ExecuteNonQuery();
+                }
+                finally
+                {
+                    cnn.Close();
+                }
         }
 
         [WebMethod]
