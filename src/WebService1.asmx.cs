@@ -6,7 +6,6 @@ using System.Linq;
 using System.Web;
 using System.Web.UI;
 using System.Web.Services;
-using System.Data;
 using System.Security.Cryptography;
 
 
