@@ -64,15 +64,12 @@ namespace WebApplication24
         {
             if (s == "Approve") {
 
-                string Data1 = "Approve";
-                string Attendance = "present";
-
                 string connetionString = "Data Source=.;Initial Catalog=Annikdb;Integrated Security=True";
                 SqlConnection cnn = new SqlConnection(connetionString);
                 string sqlString = "update AttendanceTbl set statuss = @Status , Attendance = @Attendance where Date = @Date";
                 SqlCommand cmd = new SqlCommand(sqlString, cnn);
-                cmd.Parameters.AddWithValue("@Status", Data1.ToString());
-                cmd.Parameters.AddWithValue("@Attendance", Attendance.ToString());
+                cmd.Parameters.AddWithValue("@Status", "Approve");
+                cmd.Parameters.AddWithValue("@Attendance", "present");
                 cmd.Parameters.AddWithValue("@Date", date.ToString());
                 cnn.Open();
                 try
